@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class Convey : MonoBehaviour {
+
+    public ConveyDir index_dir;
+    private Vector3 heroPos1;
+    public float DirSpeed = 0.8f;
+    private void Awake(){
+        heroPos1 = transform.GetChild(0).transform.localPosition;
+        
+    }
+	void OnTriggerEnter2D(Collider2D _object)
+    {
+	    if (_object.tag=="Role")
+        {
+            PlayerController._instrance.StandOnElevator();
+            AdjustmentPlayerPosition(_object);
+        }
+	}
+
+    void OnTriggerStay2D(Collider2D _object){
+        if (_object.tag == "Role")
+        {
+            PlayerController._instrance.MoveOnConvey(DirSpeed);
+             //角色开始移动
+        }
+    }
+	
+	void OnTriggerExit2D (Collider2D _object) {
+        if (_object.tag == "Role")
+        {
+            PlayerController._instrance.ExitElevator();
+        }
+	}
+
+    private void  AdjustmentPlayerPosition(Collider2D object_){
+        switch (index_dir)
+        {
+            case ConveyDir.RIGHT_DIR:
+                PlayerController._instrance.isRight=true;
+                object_.transform.rotation = Quaternion.Euler(0, 0, 0);
+                object_.transform.parent = transform;
+                object_.transform.localPosition = new Vector3(object_.transform.localPosition.x, heroPos1.y, object_.transform.localPosition.z);
+                break;
+            case ConveyDir.LEFT_DIR:
+                PlayerController._instrance.isRight=false;
+                object_.transform.rotation = Quaternion.Euler(0, 180, 0);
+                object_.transform.parent = transform;
+                object_.transform.localPosition = new Vector3(object_.transform.localPosition.x, heroPos1.y, object_.transform.localPosition.z);
+                break;
+        }
+    }
+
+}
