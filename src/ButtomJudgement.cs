@@ -74,9 +74,9 @@ public class ButtomJudgement : MonoBehaviour
 	{
 		GameObject res = Resources.Load<GameObject>("loseUI");
 		GameObject temp = GameObject.FindGameObjectWithTag("UI_root");
-		NGUITools.AddChild(temp,res);
+		GameObject lose = NGUITools.AddChild(temp,res);
 		
-		lose_tween = res.GetComponent<TweenPosition >();
+		lose_tween = lose.GetComponent<TweenPosition >();
 	}
 	
 }

@@ -12,6 +12,7 @@ public class FllowPlayer : MonoBehaviour
     private bool isChangeCameraSize;
     void Awake()
     {
+        mainCamera = GetComponent<Camera>();
     }
     void Update()
     {
@@ -31,5 +32,6 @@ public class FllowPlayer : MonoBehaviour
         else {
             mainCamera.orthographicSize = 4.3f;
         }
+        isChangeCameraSize = !isChangeCameraSize;
     }
 }

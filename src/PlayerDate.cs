@@ -319,7 +319,7 @@ public class PlayerDate : MonoBehaviour {
     }
 
     private void _This(GameObject button) {
-        if (TotalFlowerCount >= 15 && !isUnlcok) {
+        if (TotalFlowerCount >= 5 + PlayerPrefs.GetInt("UnLockCount") * 2 && !isUnlcok) {
             ReduceFlowerCount(5 + PlayerPrefs.GetInt("UnLockCount") * 2);
             int k = PlayerPrefs.GetInt("UnLockCount");
 
