@@ -154,9 +154,12 @@ public class AndroidSDK : MonoBehaviour {
 		jo.CallStatic("exchange", ExchangeCode);
 	}
 	
-	public void OnExchangeCallback()
+	/// <summary>
+	/// The host's answer to a valid code is the item code 001..009, granted by the exchange panel.
+	/// </summary>
+	public void OnExchangeCallback(string code)
 	{
-		
+		FindObjectOfType<Exchange>().exchangeTween(code);
 	}
 	
 	public void SetAchievement(int id)

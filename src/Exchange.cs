@@ -6,10 +6,11 @@ using System.Collections.Generic;
 public class Exchange : MonoBehaviour {
     private Action<string> exchangeAction;
     private static Dictionary<string, int> bi;
+    public UIInput input;//兑换码输入框
     
     public void  OnExchangeClick()
     {
-            exchangeTween("1");
+            AndroidSDK._instance.Exchange(input.value);
     }
 
     public void exchangeTween(String code) {

@@ -519,7 +519,7 @@ public class Store : MonoBehaviour
 
     public void SeeVideo() 
     {
-
+        AndroidSDK._instance.showAds(2, 3);
     }
 
     public IEnumerator Curtain_tween(int LastIndex,int currentIndex) {

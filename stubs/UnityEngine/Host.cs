@@ -89,12 +89,11 @@ namespace UnityEngine
             Frame();
         }
 
-        /// <summary>Names joined by '/' from a root; one name alone is the first of that name anywhere.</summary>
+        /// <summary>Names joined by '/': the first object of the first name anywhere, active or not, then its children.</summary>
         public static GameObject Find(string path)
         {
             string[] parts = path.Split('/');
-            IEnumerable<Transform> all = roots.ToList().SelectMany(r => r.Tree());
-            Transform t = parts.Length == 1 ? all.FirstOrDefault(x => x.name == path) : roots.FirstOrDefault(r => r.name == parts[0]);
+            Transform t = roots.ToList().SelectMany(r => r.Tree()).FirstOrDefault(x => x.name == parts[0]);
             for (int i = 1; t != null && i < parts.Length; i++) t = t.children.FirstOrDefault(c => c.name == parts[i]);
             if (t == null) throw new ArgumentException("no object " + path);
             return t.gameObject;
