@@ -44,6 +44,17 @@ public abstract class Play
         Host.Send("Window", "showPlayer");
     }
 
+    /// <summary>Level select, reached from the menu in story mode.</summary>
+    protected void LevelSelect()
+    {
+        Menu();
+        Send("Background", "OnStartGameClick");
+    }
+
+    protected static void Send(string path, string method, object arg = null) { Host.Send(path, method, arg); }
+    protected static void Click(string path) { Host.Click(path); }
+    protected static bool Active(string path) { return GameObject.Find(path) != null; }
+    protected static int Pref(string key) { return PlayerPrefs.GetInt(key); }
     protected static GameObject Find(string path) { return Host.Find(path); }
     protected static T Get<T>(string path) { return Host.Find(path).GetComponent<T>(); }
     protected static string Label(string path) { return Get<UILabel>(path).text; }
