@@ -53,7 +53,11 @@ public abstract class Play
 
     protected static void Send(string path, string method, object arg = null) { Host.Send(path, method, arg); }
     protected static void Click(string path) { Host.Click(path); }
-    protected static bool Active(string path) { return GameObject.Find(path) != null; }
+    protected static bool Active(string path)
+    {
+        try { return Host.Find(path).activeInHierarchy; }
+        catch (System.ArgumentException) { return false; }
+    }
     protected static int Pref(string key) { return PlayerPrefs.GetInt(key); }
     protected static GameObject Find(string path) { return Host.Find(path); }
     protected static T Get<T>(string path) { return Host.Find(path).GetComponent<T>(); }
