@@ -49,6 +49,7 @@ public abstract class Play
     {
         Menu();
         Send("Background", "OnStartGameClick");
+        Host.Frame();
     }
 
     protected static void Send(string path, string method, object arg = null) { Host.Send(path, method, arg); }
