@@ -17,13 +17,11 @@ namespace UnityEngine
     {
         public const float frame = 0.02f;
         public static float timeScale = 1;
-        public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float deltaTime { get { return frame * timeScale; } }
         public static float unscaledDeltaTime { get { return frame; } }
     }
 
-    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+    public enum KeyCode { None = 0, Escape = 27 }
 
     public static class Input
     {
@@ -43,9 +41,7 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetString(string key, string value) { values[key] = value; }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Application
@@ -71,7 +67,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Host.Print("log", message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Host.Print("error", message == null ? "Null" : message.ToString()); }
     }
 
@@ -100,7 +95,6 @@ namespace UnityEngine
             Host.Print("audio", (clip == null ? name : clip.name) + (AudioListener.volume == 0 ? " (muted)" : ""));
         }
 
-        public void Stop() { isPlaying = false; }
     }
 
     /// <summary>Parameters only: clips and their events are assets, the host calls an event's method by name.</summary>

@@ -45,7 +45,7 @@ namespace UnityEngine
             routines.Clear(); doomed.Clear(); answers.Clear(); Lines.Clear();
             PlayerPrefs.DeleteAll();
             Input.keys.Clear(); Input.tap = false;
-            Time.timeScale = 1; Time.time = 0; Time.unscaledTime = 0;
+            Time.timeScale = 1;
             AudioListener.volume = 1;
             Application.pending = null; quit = false;
         }
@@ -139,8 +139,6 @@ namespace UnityEngine
             Input.tap = false;
             Input.keys.Clear();
             frames++;
-            Time.time += Time.deltaTime;
-            Time.unscaledTime += Time.unscaledDeltaTime;
             if (Application.pending is int level) { Application.pending = null; Load(level); }
         }
 

@@ -10,7 +10,6 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static Vector2 up { get { return new Vector2(0, 1); } }
-        public static Vector2 right { get { return new Vector2(1, 0); } }
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
@@ -103,17 +102,6 @@ namespace UnityEngine
             Vector3 t = Vector3.Cross(u, v) * 2;
             return v + t * q.w + Vector3.Cross(u, t);
         }
-
-        /// <summary>The angle about z, for the 2D show.</summary>
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                Vector3 r = this * Vector3.right;
-                float z = (float)(Math.Atan2(r.y, r.x) * 180 / Math.PI);
-                return new Vector3(0, 0, z < 0 ? z + 360 : z);
-            }
-        }
     }
 
     public struct Color
@@ -154,7 +142,6 @@ namespace UnityEngine
     public static class Random
     {
         private static System.Random generator = new System.Random();
-        public static void InitState(int seed) { generator = new System.Random(seed); }
         public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
     }

@@ -119,13 +119,6 @@ namespace UnityEngine
             return components.FirstOrDefault(c => c.GetType().Name == type);
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            foreach (Transform t in transform.Tree())
-                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent<T>() is T found) return found;
-            return default(T);
-        }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type type)
@@ -150,7 +143,6 @@ namespace UnityEngine
             return Host.ActiveObjects().FirstOrDefault(go => go.tag == tag);
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
     }
 
     public class Component : Object
@@ -165,7 +157,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public Component GetComponent(string type) { return owner.GetComponent(type); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public void SendMessage(string method) { owner.SendMessage(method); }
         public void SendMessage(string method, object value) { owner.SendMessage(method, value); }
 
@@ -254,8 +245,6 @@ namespace UnityEngine
 
         private static float Div(float a, float b) { return b == 0 ? a : a / b; }
 
-        public void SetParent(Transform value) { parent = value; }
-
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
         public Vector3 lossyScale
@@ -275,7 +264,6 @@ namespace UnityEngine
             set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
@@ -297,8 +285,6 @@ namespace UnityEngine
         {
             localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
         }
-
-        public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
