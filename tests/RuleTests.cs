@@ -141,7 +141,7 @@ public class RuleTests : Play
         Host.Tap();
         Assert.False(hero.isJump);
         Host.Wait(1);
-        Assert.True(Vector3.Distance(Find("HoleOut").transform.position, Find("Player").transform.position) < 0.1f);
+        Assert.True((Find("HoleOut").transform.position - Find("Player").transform.position).magnitude < 0.1f);
         Assert.Same(Find("BG").transform, Find("Player").transform.parent);
         Host.Trigger("Enter", "Rebound", "Player");
         Assert.True(Get<Rigidbody2D>("Player").velocity.magnitude > 0.5f);

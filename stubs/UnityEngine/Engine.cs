@@ -50,7 +50,6 @@ namespace UnityEngine
         internal static readonly Dictionary<string, int> sceneNames = new Dictionary<string, int>();
         internal static int? pending;
         public static int loadedLevel { get; internal set; }
-        public static string loadedLevelName { get; internal set; }
 
         public static void LoadLevel(int index) { pending = index; }
 
@@ -87,14 +86,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
             Host.Print("audio", (clip == null ? name : clip.name) + (AudioListener.volume == 0 ? " (muted)" : ""));
         }
-
     }
 
     /// <summary>Parameters only: clips and their events are assets, the host calls an event's method by name.</summary>

@@ -151,8 +151,7 @@ namespace UnityEngine
         {
             foreach (Transform root in roots.ToList()) if (!root.gameObject.kept) DestroyNow(root.gameObject);
             Application.loadedLevel = index;
-            Application.loadedLevelName = Application.sceneNames.FirstOrDefault(p => p.Value == index).Key;
-            Print("scene", index + " " + Application.loadedLevelName);
+            Print("scene", index + " " + Application.sceneNames.FirstOrDefault(p => p.Value == index).Key);
             List<Transform> before = roots.ToList();
             building = true;
             try { Application.builders[index](); }
@@ -249,7 +248,7 @@ namespace UnityEngine
         {
             bool wasAsset = buildingAsset;
             buildingAsset = false;
-            var go = new GameObject(source.name) { tag = source.tag, layer = source.layer, active = source.active };
+            var go = new GameObject(source.name) { tag = source.tag, active = source.active };
             buildingAsset = wasAsset;
             map[source] = go;
             map[source.transform] = go.transform;
@@ -373,7 +372,6 @@ namespace UnityEngine
                 }
             }
             catch (Exception e) { Report(co.owner.GetType().Name + " coroutine", e); }
-            co.done = true;
             routines.Remove(co);
         }
     }

@@ -69,7 +69,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true, isAsset, kept;
         public string tag = "Untagged";
-        public int layer;
         public Transform transform { get; private set; }
 
         public GameObject() : this("New Game Object") { }
@@ -188,7 +187,6 @@ namespace UnityEngine
         internal bool awoken, started, live;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Host.routines.RemoveAll(r => r.owner == this); }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -198,7 +196,6 @@ namespace UnityEngine
         internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal float wait;
         internal int frame;
-        internal bool done;
     }
 
     public class YieldInstruction { }

@@ -141,7 +141,7 @@ namespace UnityEngine
             {
                 target = (made ?? new List<KeyValuePair<string, GameObject>>())
                     .FirstOrDefault(p => p.Key == text || p.Key.EndsWith("/" + text) || p.Value.name == text).Value;
-                if (target == null) target = Host.Find(text);
+                if (target == null) throw new ArgumentException("no object " + text + " in the file");
             }
             if (target is GameObject go && type != typeof(GameObject) && type != typeof(Object))
                 return type == typeof(Transform) ? go.transform : go.GetComponent(type);
