@@ -1,5 +1,6 @@
 // The example plays the host's part: it registers the build's scenes, loads scene 0 and plays a
-// script of commands, one a line, from a file named on the command line or from standard input.
+// script of commands, one a line, from a file named on the command line or from standard input;
+// the pref lines that open the script are saved before scene 0 loads.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -64,9 +65,11 @@ public static class Script
                 Prefab.Set(Host.Find(w[1]).GetComponent(member[0]), member[1], w[3]);
                 break;
             case "pref":
-                if (int.TryParse(w[2], out int number)) PlayerPrefs.SetInt(w[1], number);
-                else PlayerPrefs.SetString(w[1], w[2]);
+                string value = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries)[2];
+                if (int.TryParse(value, out int number)) PlayerPrefs.SetInt(w[1], number);
+                else PlayerPrefs.SetString(w[1], value);
                 break;
+            case "pause": case "resume": Host.Pause(w[0] == "pause"); break;
             case "show": Show(Host.Find(w[1])); break;
             case "prefs":
                 foreach (var pref in Host.Prefs.OrderBy(p => p.Key)) Console.WriteLine("  " + pref.Key + " = " + pref.Value);
@@ -105,16 +108,17 @@ public static class Script
     {
         AndroidActivity.config = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "config.json"));
         Scenes.Register();
-        Host.LoadScene("0");
         TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
-        bool failed = false;
+        bool failed = false, started = false;
         for (string line = input.ReadLine(); line != null && !Host.Quit; line = input.ReadLine())
         {
             if (line.Trim().Length == 0 || line.StartsWith("#")) continue;
+            if (!started && !line.StartsWith("pref ")) { started = true; Host.LoadScene("0"); }
             Console.WriteLine("> " + line);
             try { Run(line); }
             catch (Exception e) { Console.WriteLine("[error] " + e.Message); failed = true; }
         }
+        if (!started) Host.LoadScene("0");
         return failed || Host.Lines.Any(l => l.StartsWith("[error]")) ? 1 : 0;
     }
 }

@@ -19,8 +19,11 @@ public class LevelSelectTests : Play
         Send("Levels/1", "OnDragEnd");
         Host.Wait(1);
         Assert.Equal(0.222f, Get<UIScrollView>("Levels").dragAmount.x, 2);
-        Send("Controller", "OnLeftSliderClick");
+        Send("Levels", "OnDragStart");
+        Get<UIScrollBar>("LevelBar").value = 0.1f;
+        Send("Levels", "OnDragEnd");
         Host.Wait(1);
+        Assert.Equal(0.112f, Get<UIScrollView>("Levels").dragAmount.x, 2);
         Send("Controller", "OnLeftSliderClick");
         Assert.False(Active("Left"));
         Send("Controller", "OnMainMenuClick");

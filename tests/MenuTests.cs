@@ -52,7 +52,7 @@ public class MenuTests : Play
         Send("Background", "OnFinishComics");
         Send("Background", "OnContinuteClick");
         Assert.False(Active("Comic"));
-        Assert.NotNull(GameObject.FindGameObjectWithTag("bg_music"));
+        Assert.True(Printed("[audio] theme"));
         Assert.True(Active("mask"));
         Send("Background", "LightTween");
         Send("Background", "Jiangshi_close");
@@ -69,6 +69,7 @@ public class MenuTests : Play
         Host.LoadScene("0");
         Host.Wait(3.2f);
         Assert.True(Printed("[android] showAds(0, 0)"));
+        Assert.True(Printed("[audio] theme"));
         NoErrors();
     }
 
@@ -209,7 +210,9 @@ public class MenuTests : Play
         Host.Wait(1);
         Assert.Equal(3, Pref("skinIndex"));
         Assert.True(Active("SkinMask"));
-        Host.Wait(4);
+        Host.Wait(1.5f);
+        Assert.Equal(Color.white, Get<UI2DSprite>("nangua_1(Clone)/Sprite").color);
+        Host.Wait(2.5f);
         Assert.True(Active("nangua(Clone)"));
         Assert.False(Active("laowan(Clone)"));
         Assert.False(Active("SkinMask"));

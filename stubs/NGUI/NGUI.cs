@@ -167,7 +167,7 @@ public class TweenColor : UITweener
     protected override void Sample(float f)
     {
         value = Color.Lerp(from, to, f);
-        UIWidget widget = GetComponent<UIWidget>();
+        UIWidget widget = GetComponentInChildren<UIWidget>();
         if (widget != null) widget.color = value;
     }
 }

@@ -86,6 +86,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
+        public bool playOnAwake = true;
         public void Play()
         {
             Host.Print("audio", (clip == null ? name : clip.name) + (AudioListener.volume == 0 ? " (muted)" : ""));

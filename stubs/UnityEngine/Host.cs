@@ -66,6 +66,13 @@ namespace UnityEngine
 
         public static void Key(KeyCode key) { Input.keys.Add(key); Frame(); Frame(); }
 
+        /// <summary>The app goes to the background (true) or comes back (false): OnApplicationPause to every active script.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (GameObject go in ActiveObjects().ToList()) Send(go, "OnApplicationPause", paused, true);
+            Frame();
+        }
+
         /// <summary>The host calls a method by name, as a button binding or an animation event does.</summary>
         public static void Send(string path, string method, object arg = null)
         {
@@ -178,6 +185,7 @@ namespace UnityEngine
 
         internal static void Wake(Component c)
         {
+            if (c is AudioSource audio && audio.enabled && audio.playOnAwake && audio.clip != null) audio.Play();
             if (!(c is MonoBehaviour mb) || mb.destroyed) return;
             if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake", null, false); }
             if (mb.enabled && !mb.live && !mb.destroyed && mb.gameObject.activeInHierarchy) { mb.live = true; Call(mb, "OnEnable", null, false); }

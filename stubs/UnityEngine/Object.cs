@@ -156,6 +156,15 @@ namespace UnityEngine
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public Component GetComponent(string type) { return owner.GetComponent(type); }
+
+        /// <summary>The first one on this object or, depth first, on its active children.</summary>
+        public T GetComponentInChildren<T>()
+        {
+            foreach (Transform t in transform.Tree())
+                if (t.gameObject.activeInHierarchy && t.GetComponent<T>() is T found) return found;
+            return default(T);
+        }
+
         public void SendMessage(string method) { owner.SendMessage(method); }
         public void SendMessage(string method, object value) { owner.SendMessage(method, value); }
 
