@@ -174,11 +174,11 @@ public class AndroidSDK : MonoBehaviour {
 	
 	private void GetAD_Pay(JsonData jd)
 	{
-		// Lowercased, so "True" also matches; a value other than true or false leaves the current
-		// flag unchanged.
+		// Lowercased, so "True" also matches; ads removed by a purchase (canShowAD 1) stay off, and a
+		// value other than true or false leaves the current flag unchanged.
 		string canShowAd = jd["canShowAd"].ToString().ToLower();
 		Debug.Log("canShowAd"+jd["canShowAd"]+"  "+canShowAd);
-		if(canShowAd.Equals("true"))
+		if(canShowAd.Equals("true") && PlayerPrefs.GetInt("canShowAD") != 1)
 		{
 			PlayerDate._instance.isShowAD = true;
 		}

@@ -100,7 +100,7 @@ public class ChangeSkin : MonoBehaviour {
                     break;
 
                 case 3:
-                    if (PlayerDate._instance.GetTotalFlower > 1500) {
+                    if (PlayerDate._instance.GetTotalFlower >= 1500) {
                         PlayerPrefs.SetInt("nangua", 1);
                         PlayerDate._instance.PaySuccess();
                         this.transform.GetChild(0).gameObject.SetActive(false);

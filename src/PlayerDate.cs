@@ -203,7 +203,7 @@ public class PlayerDate : MonoBehaviour {
         DateTime TimeBefore180 = TimeBefore.AddSeconds(180);
         DateTime TimeNow = DateTime.Now;
 
-        int energyCount = PlayerPrefs.GetInt("EnergyCount");
+        energyCount = PlayerPrefs.GetInt("EnergyCount");
 
         if (TimeNow > TimeBefore180) {
             TimeSpan t2 = TimeNow - TimeBefore180;
@@ -279,10 +279,10 @@ public class PlayerDate : MonoBehaviour {
                 Application.LoadLevel(level);
             });
             reviveButton.GetComponent<BoxCollider>().enabled = false;
+            limitDie++;
         } else {
             FlowerUI();
         }
-        limitDie++;
     }
 
     void reviveRefuse(GameObject button) {
@@ -406,7 +406,7 @@ public class PlayerDate : MonoBehaviour {
         }
         if (Application.loadedLevel == 1) {
             SecondUIController._instance.HideButton();
-        } else ButtomJudgement._instance.lose_tween.PlayReverse();
+        } else if (ButtomJudgement._instance.lose_tween != null) ButtomJudgement._instance.lose_tween.PlayReverse();
         energy_tween.PlayForward();
 
     }
@@ -478,7 +478,7 @@ public class PlayerDate : MonoBehaviour {
             energy_tween.PlayReverse();
         } else {
             energy_tween.PlayReverse();
-            ButtomJudgement._instance.lose_tween.PlayForward();
+            if (ButtomJudgement._instance.lose_tween != null) ButtomJudgement._instance.lose_tween.PlayForward();
         }
 
         StartCoroutine(DelaySeconds.DelayToInvokeDo(() => {

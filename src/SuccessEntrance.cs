@@ -175,7 +175,7 @@ public class SuccessEntrance : MonoBehaviour
             ShowLoading(a);
         }
         else {
-            if (PlayerPrefs.GetInt("UnLockCount") == currentSceneIndex-1){
+            if (PlayerPrefs.GetInt("UnLockCount") == currentSceneIndex-1 && currentSceneIndex < 51){
                 PlayerPrefs.SetInt("UnLockCount", currentSceneIndex);
             }
 

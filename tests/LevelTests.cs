@@ -140,6 +140,10 @@ public class LevelTests : Play
         Host.Frame();
         Assert.Equal(2, Application.loadedLevel);
         Assert.Equal(19, Pref("EnergyCount"));
+        PlayerDate._instance.ReduceEnergy(19);
+        Send("Goal", "OnReturnGameClick");
+        Assert.True(Get<TweenPosition>("energyUI(Clone)").enabled);
+        Click("energyUI(Clone)/Close");
         NoErrors();
     }
 

@@ -16,7 +16,6 @@ public class MenuTests : Play
     [Fact]
     public void TimeLimitMode()
     {
-        PlayerPrefs.SetInt("FlowerCount", 3);
         Menu();
         Send("Background", "OnLimitGameClick");
         Host.Wait(0.04f);
@@ -27,6 +26,9 @@ public class MenuTests : Play
         Host.Trigger("Enter", "Floor", "Player");
         Send("Floor", "ShowLoseUI");
         Assert.Equal("1", Label("reviveUI(Clone)/Revive/Price"));
+        Click("reviveUI(Clone)/Revive");
+        Assert.True(Active("FlowerUI(Clone)"));
+        PlayerDate._instance.PlusFlowerCount(3);
         Click("reviveUI(Clone)/Revive");
         Assert.Equal(2, Pref("FlowerCount"));
         Host.Wait(1.1f);
@@ -189,6 +191,10 @@ public class MenuTests : Play
         Assert.Equal(50, Pref("UnLockCount"));
         Assert.True(Active("AllUnlocked"));
         Assert.Equal(1, Pref("canShowAD"));
+        Host.LoadScene("0");
+        Host.Wait(0.1f);
+        Assert.False(PlayerDate._instance.isShowAD);
+        Send("Background", "OnShopClick");
         Send("Shop", "SeeVideo");
         Assert.True(Printed("[android] showAds(2, 3)"));
         Send("Background", "OnShopCloseClick");
@@ -199,14 +205,14 @@ public class MenuTests : Play
     [Fact]
     public void Skins()
     {
-        PlayerPrefs.SetInt("FlowerCount", 1600);
+        PlayerPrefs.SetInt("FlowerCount", 1500);
         Menu();
         PlayerDate.pay = Payments.SDK;
         Send("Background", "OnShopClick");
         Send("Shop", "OnSkinClick");
         Send("nangua", "ChangeSkins");
         Assert.Equal(1, Pref("nangua"));
-        Assert.Equal(100, Pref("FlowerCount"));
+        Assert.Equal(0, Pref("FlowerCount"));
         Host.Wait(1);
         Assert.Equal(3, Pref("skinIndex"));
         Assert.True(Active("SkinMask"));
@@ -221,7 +227,7 @@ public class MenuTests : Play
         Send("GiftBuy", "Gift_click");
         Send("AndroidSDK", "OnPayCallBack", "1");
         Assert.Equal(1, Pref("jiangshi"));
-        Assert.Equal(900, Pref("FlowerCount"));
+        Assert.Equal(800, Pref("FlowerCount"));
         Assert.False(Active("Spree"));
         Host.Wait(6);
         Assert.Equal(4, Pref("skinIndex"));

@@ -20,9 +20,11 @@ public class RuleTests : Play
         Assert.Matches("^(2:5[5-9]|3:00)$", Label("Energy/Timer/Remain"));
         PlayerDate._instance.PlusEnergy(30);
         Assert.Equal(20, PlayerDate._instance.GetEnergyCount);
-        PlayerPrefs.SetInt("EnergyCount", 18);
+        PlayerDate._instance.ReduceEnergy(5);
+        Host.Pause(true);
         PlayerPrefs.SetString("MemoryTime", DateTime.Now.AddDays(-1).ToString());
-        PlayerDate._instance.RefreshCurrentTime();
+        Host.Pause(false);
+        Assert.Equal(20, PlayerDate._instance.GetEnergyCount);
         Assert.Equal(20, Pref("EnergyCount"));
         NoErrors();
     }
@@ -49,11 +51,12 @@ public class RuleTests : Play
         Assert.Equal(60, Pref("totalStartCount"));
         Send("Goal", "OnForWardClick");
         Assert.Equal("60/70", Label("70_unlock(Clone)/StarCount"));
+        PlayerPrefs.SetInt("UnLockCount", 50);
         Host.LoadScene("51");
         Send("Goal", "ShowSuccessUI");
         Assert.True(Active("FinallyUI(Clone)"));
         Assert.False(Active("successUI(Clone)"));
-        Assert.Equal(35, Pref("UnLockCount"));
+        Assert.Equal(50, Pref("UnLockCount"));
         PlayerPrefs.SetString("IsLimit", "Yes");
         Host.LoadScene("4");
         Send("Goal", "ShowSuccessUI");
