@@ -358,7 +358,7 @@ public class PlayerDate : MonoBehaviour {
                     DCVirtualCurrency.paymentSuccess(CurrentTimeMillis(), "004",600d, "CNY",PayMean.ToString());
                     StartCoroutine(DelaySeconds.DelayToInvokeDo(() => {
                         SecondUIController._instance.ShowButton();
-                        unlock_tween.PlayReverse();
+                        if (unlock_tween != null) unlock_tween.PlayReverse();
                         SecondUIController._instance.mask.SetActive(false);
                     }, 0.7f));
                 }

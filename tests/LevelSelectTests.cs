@@ -67,6 +67,24 @@ public class LevelSelectTests : Play
     [Fact]
     public void LockedLevel()
     {
+        PlayerPrefs.SetInt("UnLockCount", 34);
+        LevelSelect();
+        Send("Levels/35", "OnLoadGameClick");
+        Assert.Equal("0/70", Label("70_unlock(Clone)/StarCount"));
+        Send("70_unlock(Clone)", "Close");
+        Host.Wait(0.4f);
+        Assert.False(Active("70_unlock(Clone)"));
+        Assert.False(Active("mask"));
+        Send("Levels/35", "OnLoadGameClick");
+        Send("70_unlock(Clone)", "UnlcokAll");
+        Click("payment(Clone)/SDK");
+        Send("AndroidSDK", "OnPayCallBack", "1");
+        Host.Wait(1);
+        Assert.Equal(50, Pref("UnLockCount"));
+        Assert.False(Active("mask"));
+        NoErrors();
+        Host.Reset(); // a new player, for the unlock panel of a single level
+        PlayerPrefs.SetInt("EnergyCount", 20);
         PlayerPrefs.SetInt("FlowerCount", 10);
         LevelSelect();
         PlayerDate.pay = Payments.SDK;
@@ -84,13 +102,6 @@ public class LevelSelectTests : Play
         Send("AndroidSDK", "OnPayCallBack", "1");
         Assert.Equal(50, Pref("UnLockCount"));
         Assert.False(Active("Levels/50/Lock"));
-        PlayerPrefs.SetInt("UnLockCount", 34);
-        Send("Levels/35", "OnLoadGameClick");
-        Assert.Equal("0/70", Label("70_unlock(Clone)/StarCount"));
-        Send("70_unlock(Clone)", "Close");
-        Host.Wait(0.4f);
-        Assert.False(Active("70_unlock(Clone)"));
-        Assert.False(Active("mask"));
         NoErrors();
     }
 
