@@ -12,8 +12,12 @@ public class DirectChange : MonoBehaviour, IObserver {
         if (Application.loadedLevel == 0)
         {
             UISprite sprite = GetComponent<UISprite>();
-            simpleSpriteName = sprite.spriteName;
-            simpleAtlas = sprite.atlas;
+            // Only the first enable sees the scene's own sprite; later ones may show a translation.
+            if (simpleSpriteName == null)
+            {
+                simpleSpriteName = sprite.spriteName;
+                simpleAtlas = sprite.atlas;
+            }
             _dicectChange = this;
             LanguageChoice.observers.Add(_dicectChange);
         }

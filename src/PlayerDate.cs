@@ -138,7 +138,7 @@ public class PlayerDate : MonoBehaviour {
     public void PlusFlowerCount(int count) {
         TotalFlowerCount += count;
         PlayerPrefs.SetInt("FlowerCount", TotalFlowerCount);
-        if (TotalFlowerCount == 2000)
+        if (TotalFlowerCount >= 2000 && TotalFlowerCount - count < 2000)
         {
             AndroidSDK._instance.SetAchievement(2);
         }
@@ -153,6 +153,11 @@ public class PlayerDate : MonoBehaviour {
 
     public void ReduceEnergy(int count) {
         if (energyCount > 0) {
+            // Spent from full: the refill clock starts now.
+            if (energyCount >= MAX_ENERGY_COUNT) {
+                timer = 180;
+                PlayerPrefs.SetString("MemoryTime", DateTime.Now.ToString());
+            }
             energyCount -= count;
             SaveTime();
         }
@@ -206,7 +211,7 @@ public class PlayerDate : MonoBehaviour {
         energyCount = PlayerPrefs.GetInt("EnergyCount");
 
         if (TimeNow > TimeBefore180) {
-            TimeSpan t2 = TimeNow - TimeBefore180;
+            TimeSpan t2 = TimeNow - TimeBefore;
             double ss = t2.TotalSeconds;
             int hg = (int)(ss / 180);
             energyCount += hg;
@@ -214,7 +219,7 @@ public class PlayerDate : MonoBehaviour {
                 energyCount = 20;
             }
             int k = (int)(ss % 180);
-            t1 += TimeSpan.FromSeconds(k);
+            t1 = TimeSpan.FromSeconds(180 - k);
             DateTime currenttime = TimeNow.AddSeconds(-k);
 
             PlayerPrefs.SetInt("EnergyCount", energyCount);

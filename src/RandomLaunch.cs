@@ -15,12 +15,15 @@ public class RandomLaunch :RotationObject{
     void OnTriggerEnter2D(Collider2D _object) {
 
         base.OnTriggerEnter2D(_object);
-		isSelfJump=false;
-    	
-    	isRandom=true;
-        if (isRandom)
+        if (_object.tag == "Role")
         {
-            timer = Random.Range(0, 3.5f);
+            isSelfJump=false;
+
+            isRandom=true;
+            if (isRandom)
+            {
+                timer = Random.Range(0, 3.5f);
+            }
         }
 
        
@@ -40,14 +43,18 @@ public class RandomLaunch :RotationObject{
                 rigidbodyReference.AddForce(playerTransform.up * 200);
 				PlayerController._instrance.transform.parent=bg;
                 PlayerController._instrance.isJump = true;
+                timer = 0;
             }
         }
     }
 
     void OnTriggerExit2D(Collider2D _object) {
         base.OnTriggerExit2D(_object);
-        isRandom=false;
-		isSelfJump=true;
+        if (_object.tag == "Role")
+        {
+            isRandom=false;
+            isSelfJump=true;
+        }
     }
 
 }

@@ -9,7 +9,7 @@ public class Trap_judgement : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D _object)
 	{
-		if(_object.tag=="Role"||_object.tag=="convey_collider")
+		if((_object.tag=="Role"||_object.tag=="convey_collider")&&isTouch==false)
 		{
 			PlayerController._instrance.isBlood=true;
 			//停止一切游戏物体的移动和逻辑判断

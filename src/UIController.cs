@@ -225,7 +225,7 @@ public class UIController : MonoBehaviour {
 		btns.SetActive(false);
 		// The listener is added on every open, so callbacks pile up; they only ever set the same
 		// flag.
-		set_tween.AddOnFinished( delegate(){SetScroll.isSelfMove=true;	
+		set_tween.AddOnFinished( delegate(){if(set_tween.direction==AnimationOrTween.Direction.Forward)SetScroll.isSelfMove=true;	
 		});
 		//如果分享功能没用的时候
 		if(!PlayerDate._instance.isShowShare)

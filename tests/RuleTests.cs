@@ -11,16 +11,21 @@ public class RuleTests : Play
         PlayerPrefs.SetInt("EnergyCount", 10);
         PlayerPrefs.SetString("MemoryTime", DateTime.Now.AddSeconds(-(180 + 2 * 180 + 55)).ToString());
         LevelSelect();
-        Assert.Equal(12, PlayerDate._instance.GetEnergyCount);
-        Host.Wait(55 - 3.3f);
-        Assert.Matches("^2:0[4-6]$", Label("Energy/Timer/Remain"));
-        Host.Wait(126);
         Assert.Equal(13, PlayerDate._instance.GetEnergyCount);
-        Assert.Equal(13, Pref("EnergyCount"));
+        Host.Wait(120 - 3.3f);
+        Assert.Matches("^0:0[4-6]$", Label("Energy/Timer/Remain"));
+        Host.Wait(6);
+        Assert.Equal(14, PlayerDate._instance.GetEnergyCount);
+        Assert.Equal(14, Pref("EnergyCount"));
         Assert.Matches("^(2:5[5-9]|3:00)$", Label("Energy/Timer/Remain"));
         PlayerDate._instance.PlusEnergy(30);
         Assert.Equal(20, PlayerDate._instance.GetEnergyCount);
+        // Full for an hour, then spent: the refill clock starts at the spending.
+        PlayerPrefs.SetString("MemoryTime", DateTime.Now.AddHours(-1).ToString());
         PlayerDate._instance.ReduceEnergy(5);
+        Host.Pause(true);
+        Host.Pause(false);
+        Assert.Equal(15, PlayerDate._instance.GetEnergyCount);
         Host.Pause(true);
         PlayerPrefs.SetString("MemoryTime", DateTime.Now.AddDays(-1).ToString());
         Host.Pause(false);
@@ -148,9 +153,15 @@ public class RuleTests : Play
         Assert.Same(Find("BG").transform, Find("Player").transform.parent);
         Host.Trigger("Enter", "Rebound", "Player");
         Assert.True(Get<Rigidbody2D>("Player").velocity.magnitude > 0.5f);
+        Host.Trigger("Enter", "Launcher", "Feet");
+        Host.Wait(3.6f);
+        NoErrors();
         Host.Trigger("Enter", "Launcher", "Player");
         Host.Wait(3.6f);
         Assert.True(hero.isJump);
+        Vector2 launched = Get<Rigidbody2D>("Player").velocity;
+        Host.Frame();
+        Assert.True((Get<Rigidbody2D>("Player").velocity - launched).magnitude < 1, "one push only");
         NoErrors();
     }
 

@@ -100,7 +100,8 @@ public abstract class UITweener : MonoBehaviour
 {
     public float duration = 1;
     public float factor;
-    private int direction = 1;
+    private int sign = 1;
+    public AnimationOrTween.Direction direction { get { return (AnimationOrTween.Direction)sign; } }
     private readonly List<EventDelegate.Callback> onFinished = new List<EventDelegate.Callback>();
 
     public void PlayForward() { Play(1); }
@@ -108,7 +109,7 @@ public abstract class UITweener : MonoBehaviour
 
     private void Play(int dir)
     {
-        direction = dir;
+        sign = dir;
         enabled = true;
     }
 
@@ -116,9 +117,9 @@ public abstract class UITweener : MonoBehaviour
 
     void Update()
     {
-        factor = Mathf.Clamp01(factor + direction * Time.unscaledDeltaTime / duration);
+        factor = Mathf.Clamp01(factor + sign * Time.unscaledDeltaTime / duration);
         Sample(factor);
-        if (factor == (direction > 0 ? 1 : 0))
+        if (factor == (sign > 0 ? 1 : 0))
         {
             enabled = false;
             foreach (EventDelegate.Callback callback in onFinished.ToArray()) callback();
