@@ -12,7 +12,7 @@ public class Gear : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D _other)
     {
-        if (_other.tag == "Role" || _other.tag == "convey_collider")
+        if ((_other.tag == "Role" || _other.tag == "convey_collider") && !isTouch)
         {
             PlayerController._instrance.GravityDisable();
             PlayerController._instrance.isBlood = true;
