@@ -112,27 +112,22 @@ namespace UnityEngine
         public const float gravity = 9.81f;
         public bool isKinematic;
         public Vector2 velocity;
-        public float mass = 1;
-        public float gravityScale = 1;
 
         public void AddForce(Vector2 force)
         {
-            velocity = velocity + force * (Time.frame / mass);
+            velocity = velocity + force * Time.frame;
         }
 
         /// <summary>One physics step: gravity and motion while not kinematic.</summary>
         internal void Step()
         {
             if (isKinematic) return;
-            velocity = velocity + new Vector2(0, -gravity * gravityScale * Time.deltaTime);
+            velocity = velocity + new Vector2(0, -gravity * Time.deltaTime);
             transform.position = transform.position + (Vector3)(velocity * Time.deltaTime);
         }
     }
 
-    public class Collider2D : Behaviour
-    {
-        public bool isTrigger;
-    }
+    public class Collider2D : Behaviour { }
 
     public class CircleCollider2D : Collider2D
     {

@@ -110,14 +110,9 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Roots() { return roots.Select(t => t.gameObject).ToList(); }
 
-        public static IEnumerable<GameObject> AllObjects()
-        {
-            return roots.ToList().SelectMany(r => r.Tree()).Select(t => t.gameObject);
-        }
-
         internal static IEnumerable<GameObject> ActiveObjects()
         {
-            return AllObjects().Where(go => go.activeInHierarchy);
+            return roots.ToList().SelectMany(r => r.Tree()).Select(t => t.gameObject).Where(go => go.activeInHierarchy);
         }
 
         /// <summary>One frame: answers, physics, Start, Update, coroutines, LateUpdate, destroys, a scene load.</summary>

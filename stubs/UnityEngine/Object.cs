@@ -84,7 +84,6 @@ namespace UnityEngine
         }
 
         public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return active; } }
 
         public bool activeInHierarchy
         {

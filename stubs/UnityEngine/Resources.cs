@@ -13,7 +13,7 @@ namespace UnityEngine
     public static class Resources
     {
         private static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
-        public static string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+        private static readonly string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         /// <summary>An asset is read once and stays a template outside the scene; an unknown path gives null.</summary>
         public static Object Load(string path)
