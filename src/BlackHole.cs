@@ -7,7 +7,7 @@ public class BlackHole : MonoBehaviour {
 	{ 
 		if (_other.tag == "Role") {
 			// Called once per entry; the pull below repeats on every physics step.
-			PlayerController._instrance.EnterBlackHole (blackHolePoint);
+			PlayerController._instance.EnterBlackHole (blackHolePoint);
 		}
 	}
 	

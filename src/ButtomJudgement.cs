@@ -49,7 +49,7 @@ public class ButtomJudgement : MonoBehaviour
 		PlayerDate._instance.FightAds_1();
 		mask.SetActive(true);
 		mask_tween.PlayForward();
-		SuccessEntrance._insrtance.ChangeBtns();
+		SuccessEntrance._instance.ChangeBtns();
 		// Limit mode offers a revive instead of the lose screen. limitCount stores the level index
 		// minus one, so failing in level 10 stores 9. A failure in level 26 in this mode sets
 		// achievement 4.

@@ -13,7 +13,7 @@ public class Convey : MonoBehaviour {
     {
 	    if (_object.tag=="Role")
         {
-            PlayerController._instrance.StandOnElevator();
+            PlayerController._instance.StandOnElevator();
             AdjustmentPlayerPosition(_object);
         }
 	}
@@ -21,7 +21,7 @@ public class Convey : MonoBehaviour {
     void OnTriggerStay2D(Collider2D _object){
         if (_object.tag == "Role")
         {
-            PlayerController._instrance.MoveOnConvey(DirSpeed);
+            PlayerController._instance.MoveOnConvey(DirSpeed);
              //角色开始移动
         }
     }
@@ -29,7 +29,7 @@ public class Convey : MonoBehaviour {
 	void OnTriggerExit2D (Collider2D _object) {
         if (_object.tag == "Role")
         {
-            PlayerController._instrance.ExitElevator();
+            PlayerController._instance.ExitElevator();
         }
 	}
 
@@ -37,13 +37,13 @@ public class Convey : MonoBehaviour {
         switch (index_dir)
         {
             case ConveyDir.RIGHT_DIR:
-                PlayerController._instrance.isRight=true;
+                PlayerController._instance.isRight=true;
                 object_.transform.rotation = Quaternion.Euler(0, 0, 0);
                 object_.transform.parent = transform;
                 object_.transform.localPosition = new Vector3(object_.transform.localPosition.x, heroPos1.y, object_.transform.localPosition.z);
                 break;
             case ConveyDir.LEFT_DIR:
-                PlayerController._instrance.isRight=false;
+                PlayerController._instance.isRight=false;
                 object_.transform.rotation = Quaternion.Euler(0, 180, 0);
                 object_.transform.parent = transform;
                 object_.transform.localPosition = new Vector3(object_.transform.localPosition.x, heroPos1.y, object_.transform.localPosition.z);

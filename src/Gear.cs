@@ -14,8 +14,8 @@ public class Gear : MonoBehaviour
     {
         if ((_other.tag == "Role" || _other.tag == "convey_collider") && !isTouch)
         {
-            PlayerController._instrance.GravityDisable();
-            PlayerController._instrance.isBlood = true;
+            PlayerController._instance.GravityDisable();
+            PlayerController._instance.isBlood = true;
             Time.timeScale = 0;
             ButtomJudgement._instance.ShowLoseUI();
             ButtomJudgement._instance.diePlay();
@@ -30,8 +30,8 @@ public class Gear : MonoBehaviour
         {
             if (!isTouch)
             {
-                PlayerController._instrance.GravityDisable();
-                PlayerController._instrance.isBlood = true;
+                PlayerController._instance.GravityDisable();
+                PlayerController._instance.isBlood = true;
                 Time.timeScale = 0;
                 ButtomJudgement._instance.ShowLoseUI();
                 ButtomJudgement._instance.diePlay();

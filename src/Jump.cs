@@ -7,7 +7,7 @@ public class Jump : RotationObject {
         base.OnTriggerEnter2D(_other);
         if (_other.tag == "Role")
         {
-            PlayerController._instrance.froce = 300;
+            PlayerController._instance.froce = 300;
         }
     }
 
@@ -16,7 +16,7 @@ public class Jump : RotationObject {
         base.OnTriggerExit2D(_other);
         if (_other.tag == "Role")
         {
-            PlayerController._instrance.froce = 120;
+            PlayerController._instance.froce = 120;
         }
     }
 }

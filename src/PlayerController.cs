@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PlayerController : MonoBehaviour
 {
-    public static PlayerController _instrance;
+    public static PlayerController _instance;
 
     public float froce = 120;        //跳跃的力
     public bool isStand;
@@ -23,7 +23,7 @@ public class PlayerController : MonoBehaviour
 
     void Awake()
     {
-        _instrance = this;
+        _instance = this;
         rigid = GetComponent<Rigidbody2D>();
         sprite = GetComponent<SpriteRenderer>();
         bg = GameObject.FindGameObjectWithTag("BG").transform;

@@ -567,7 +567,7 @@ public class PlayerDate : MonoBehaviour {
     }
 
     public void share_close(GameObject button) {
-        SuccessEntrance._insrtance.mask.SetActive(false);
+        SuccessEntrance._instance.mask.SetActive(false);
         Time.timeScale = 1;
         share_tween.PlayReverse();
     }

@@ -38,11 +38,11 @@ public class RandomLaunch :RotationObject{
             timer -= Time.deltaTime;
             if(timer<time && !isSelfJump)
             {
-                Rigidbody2D rigidbodyReference = PlayerController._instrance.GetComponent<Rigidbody2D>();
+                Rigidbody2D rigidbodyReference = PlayerController._instance.GetComponent<Rigidbody2D>();
                 rigidbodyReference.isKinematic = false;
                 rigidbodyReference.AddForce(playerTransform.up * 200);
-				PlayerController._instrance.transform.parent=bg;
-                PlayerController._instrance.isJump = true;
+				PlayerController._instance.transform.parent=bg;
+                PlayerController._instance.isJump = true;
                 timer = 0;
             }
         }

@@ -27,7 +27,7 @@ public class Rose : MonoBehaviour {
 
     void HideFlower() {
         PlayerDate._instance.PlusFlowerCount(1);
-        SuccessEntrance._insrtance.getFlower++;
+        SuccessEntrance._instance.getFlower++;
         MusicEffectManagement.EffectMusic_play(flower_music);
         Color color1 = flower.color;
         flower.color = new Color(color1.r,color1.g,color1.b,0);

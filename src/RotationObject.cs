@@ -37,7 +37,7 @@ public class RotationObject : MonoBehaviour
     {
         if (_object.tag == "Role")
         {
-            PlayerController._instrance.StandOnCircle();
+            PlayerController._instance.StandOnCircle();
             SetPlayerPosition();
             SetPlayerRotation();
         }
@@ -52,7 +52,7 @@ public class RotationObject : MonoBehaviour
             float y = _object.transform.localScale.y;
             float z = _object.transform.localScale.z;
             _object.transform.localScale = new Vector3(x, y, z);
-            PlayerController._instrance.ExitCircle();
+            PlayerController._instance.ExitCircle();
             print("x" + x);
             print("y" + y);
             print("z" + z);
@@ -63,15 +63,15 @@ public class RotationObject : MonoBehaviour
     /// </summary>
     void SetPlayerPosition()
     {
-        playerCircle = PlayerController._instrance.GetComponent<CircleCollider2D>();
+        playerCircle = PlayerController._instance.GetComponent<CircleCollider2D>();
         // Parenting to this circle makes the player rotate with it; localPosition is then relative
         // to the circle's centre.
-        PlayerController._instrance.transform.parent = this.transform;
-        playerPosition = PlayerController._instrance.transform.localPosition;
+        PlayerController._instance.transform.parent = this.transform;
+        playerPosition = PlayerController._instance.transform.localPosition;
         Vector3 direction = playerPosition - new Vector3(0, 0, 0);
         // Places the player on the rim: both radii summed minus fix so they overlap slightly. E.g.
         // radii 1 and 0.3 with fix 0.1 gives distance 1.2 from the centre.
-        PlayerController._instrance.transform.localPosition = direction.normalized * (selfCircle.radius + playerCircle.radius - fix);
+        PlayerController._instance.transform.localPosition = direction.normalized * (selfCircle.radius + playerCircle.radius - fix);
 
     }
     /// <summary>
@@ -79,7 +79,7 @@ public class RotationObject : MonoBehaviour
     /// </summary>
     void SetPlayerRotation()
     {
-        playerTransform = PlayerController._instrance.transform;
+        playerTransform = PlayerController._instance.transform;
         Vector3 playerPosition = playerTransform.position;
         Vector3 arc = playerPosition - this.transform.position;
         // Turns the player's up axis to point away from the centre, so they stand upright on the

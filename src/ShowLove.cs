@@ -23,12 +23,12 @@ public class ShowLove : MonoBehaviour {
             // the animation.
             loveTween.AddOnFinished(() =>
             {
-                SuccessEntrance._insrtance.OnReturnGameClick();
+                SuccessEntrance._instance.OnReturnGameClick();
             });
         }
         else
         {
-            SuccessEntrance._insrtance.OnReturnGameClick();
+            SuccessEntrance._instance.OnReturnGameClick();
         }
 	}
 	

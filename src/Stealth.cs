@@ -11,7 +11,7 @@ public class Stealth : RotationObject {
         base.OnTriggerEnter2D(_object);
         if (_object.tag == "Role")
         {
-            PlayerController._instrance.StandOnStealth();
+            PlayerController._instance.StandOnStealth();
         }
     }
     void OnTriggerExit2D(Collider2D _object)
@@ -19,7 +19,7 @@ public class Stealth : RotationObject {
         base.OnTriggerExit2D(_object);
         if (_object.tag == "Role")
         {
-            PlayerController._instrance.ExitStealth();
+            PlayerController._instance.ExitStealth();
         }
     }
 }

@@ -15,7 +15,7 @@ public class Stop_jump : MonoBehaviour {
         if (_object.tag=="Role")
         {
             //不允许跳跃
-            PlayerController._instrance.isClickSpace = false;
+            PlayerController._instance.isClickSpace = false;
         }
     }
     void OnTriggerExit2D(Collider2D _object)
@@ -23,7 +23,7 @@ public class Stop_jump : MonoBehaviour {
         if (_object.tag == "Role")
         {
             //允许跳跃
-            PlayerController._instrance.isClickSpace = true;
+            PlayerController._instance.isClickSpace = true;
             timer = 1.0f;
             // Disabling the blocking box on exit lets the player pass the next time.
             box.enabled = false;

@@ -6,7 +6,7 @@ using AndroidPlus;
 
 public class SuccessEntrance : MonoBehaviour
 {
-    public static SuccessEntrance _insrtance;
+    public static SuccessEntrance _instance;
 
     public TweenRotation paibang;
     public GameObject paibang_gameObject;
@@ -38,7 +38,7 @@ public class SuccessEntrance : MonoBehaviour
 
     void Awake()
     {
-        _insrtance = this;
+        _instance = this;
         currentSceneIndex = Application.loadedLevel;
         if (shareIndex.Contains(currentSceneIndex) && PlayerDate._instance.isShowShare) {
             Time.timeScale = 0;

@@ -37,22 +37,22 @@ public class SuccessUI : MonoBehaviour {
 	#region 按钮事件
 	public void OnForwardClick()
 	{
-		SuccessEntrance._insrtance.OnForWardClick();
+		SuccessEntrance._instance.OnForWardClick();
 	}
 
 	public void OnReturnClick()
 	{
-		SuccessEntrance._insrtance.OnReturnGameClick();
+		SuccessEntrance._instance.OnReturnGameClick();
 	}
 	
 	public void OnMenuClick()
 	{
-		SuccessEntrance._insrtance.OnMenuClick();
+		SuccessEntrance._instance.OnMenuClick();
 	}
 	#endregion
 	public void ShowGameTime()
 	{
-		int time= SuccessEntrance._insrtance.ConsumeTime();
+		int time= SuccessEntrance._instance.ConsumeTime();
 		// Example: 125 seconds shows as 2:5, since the seconds are not zero-padded.
 		int minute=time/60;
 		int second=time%60;
@@ -64,7 +64,7 @@ public class SuccessUI : MonoBehaviour {
 	public void ShowStart()
 	{
 		float showStartFloat=0;
-		float fillAmountValue=SuccessEntrance._insrtance.fillAmount;
+		float fillAmountValue=SuccessEntrance._instance.fillAmount;
 		if(isShowStart)
 		{
 			// A fill of exactly 0.32 or 0.62 matches no branch, so the target stays 0.
@@ -96,7 +96,7 @@ public class SuccessUI : MonoBehaviour {
 	public void OnFinishTween()
 	{
 		isShowStart=true;
-		if(SuccessEntrance._insrtance.assess>0)
+		if(SuccessEntrance._instance.assess>0)
 		{
 			AudioSource audio=GetComponent<AudioSource>();
 			MusicEffectManagement.EffectMusic_play(audio);

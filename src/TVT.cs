@@ -65,14 +65,14 @@ public class TVT : RotationObject {
 		if(isSelfJump==false)
 		{
 			print(isSelfJump);
-			Rigidbody2D _playerRig=PlayerController._instrance.GetComponent<Rigidbody2D>();
+			Rigidbody2D _playerRig=PlayerController._instance.GetComponent<Rigidbody2D>();
 			// The player must be non-kinematic for AddForce to move it, and it is reparented to
 			// the background so it leaves the rotating barrel.
 			_playerRig.isKinematic=false;
-			_playerRig.AddForce(PlayerController._instrance.transform.up*140);
-			PlayerController._instrance.isJump=true;
-			PlayerController._instrance.transform.parent=bg;
-			PlayerController._instrance.isStand=false;
+			_playerRig.AddForce(PlayerController._instance.transform.up*140);
+			PlayerController._instance.isJump=true;
+			PlayerController._instance.transform.parent=bg;
+			PlayerController._instance.isStand=false;
 		}
 	}
 

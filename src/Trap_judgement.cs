@@ -11,9 +11,9 @@ public class Trap_judgement : MonoBehaviour {
 	{
 		if((_object.tag=="Role"||_object.tag=="convey_collider")&&isTouch==false)
 		{
-			PlayerController._instrance.isBlood=true;
+			PlayerController._instance.isBlood=true;
 			//停止一切游戏物体的移动和逻辑判断
-			PlayerController._instrance.GravityDisable();
+			PlayerController._instance.GravityDisable();
 			//播放老王死亡音乐
 			ButtomJudgement._instance.diePlay();
 			//弹出失败UI面板
@@ -36,9 +36,9 @@ public class Trap_judgement : MonoBehaviour {
 
 			if(isTouch==false)
 			{
-				PlayerController._instrance.isBlood=true;
+				PlayerController._instance.isBlood=true;
 				//停止一切游戏物体的移动和逻辑判断
-				PlayerController._instrance.GravityDisable();
+				PlayerController._instance.GravityDisable();
 				//播放老王死亡音乐
 				ButtomJudgement._instance.diePlay();
 				//弹出失败UI面板

@@ -43,7 +43,7 @@ public class LevelTests : Play
         Rigidbody2D body = hero.GetComponent<Rigidbody2D>();
         Assert.Same(Find("BG").transform, hero.parent);
         Assert.False(body.isKinematic);
-        Assert.True(PlayerController._instrance.isJump);
+        Assert.True(PlayerController._instance.isJump);
         Assert.Equal(120 * 0.02f * up.x, body.velocity.x, 2);
         NoErrors();
     }
@@ -56,7 +56,7 @@ public class LevelTests : Play
         PlayerDate.dieCount = 2;
         Host.Trigger("Enter", "Circle1", "Player");
         Host.Trigger("Enter", "Gear", "Player");
-        Assert.True(PlayerController._instrance.isBlood);
+        Assert.True(PlayerController._instance.isBlood);
         Assert.Equal(0, Time.timeScale);
         Assert.True(Active("loseUI(Clone)"));
         Assert.True(Active("mask"));

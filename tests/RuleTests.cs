@@ -109,7 +109,7 @@ public class RuleTests : Play
     public void Circles()
     {
         Level(1);
-        PlayerController hero = PlayerController._instrance;
+        PlayerController hero = PlayerController._instance;
         Host.Trigger("Enter", "Circle2", "Player");
         Assert.Equal(300, hero.froce);
         Host.Trigger("Exit", "Circle2", "Player");
