@@ -217,7 +217,7 @@ public class ChangeSkin : MonoBehaviour {
 
                 GameObject.Find("mask").SetActive(false);
                 GameObject.Find("light").SetActive(false);
-                PlayerDate._instance.isShowJinagshi_UI = false;
+                PlayerDate._instance.isShowJiangshi_UI = false;
 
             }
             else

@@ -3,10 +3,10 @@ using UnityEngine;
 public class Convey : MonoBehaviour {
 
     public ConveyDir index_dir;
-    private Vector3 heroPos1;
+    private Vector3 heroPos;
     public float DirSpeed = 0.8f;
     private void Awake(){
-        heroPos1 = transform.GetChild(0).transform.localPosition;
+        heroPos = transform.GetChild(0).transform.localPosition;
         
     }
 	void OnTriggerEnter2D(Collider2D _object)
@@ -40,13 +40,13 @@ public class Convey : MonoBehaviour {
                 PlayerController._instance.isRight=true;
                 object_.transform.rotation = Quaternion.Euler(0, 0, 0);
                 object_.transform.parent = transform;
-                object_.transform.localPosition = new Vector3(object_.transform.localPosition.x, heroPos1.y, object_.transform.localPosition.z);
+                object_.transform.localPosition = new Vector3(object_.transform.localPosition.x, heroPos.y, object_.transform.localPosition.z);
                 break;
             case ConveyDir.LEFT_DIR:
                 PlayerController._instance.isRight=false;
                 object_.transform.rotation = Quaternion.Euler(0, 180, 0);
                 object_.transform.parent = transform;
-                object_.transform.localPosition = new Vector3(object_.transform.localPosition.x, heroPos1.y, object_.transform.localPosition.z);
+                object_.transform.localPosition = new Vector3(object_.transform.localPosition.x, heroPos.y, object_.transform.localPosition.z);
                 break;
         }
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DirectChange : MonoBehaviour, IObserver {
     public bool isSnap = false;
-    public IObserver _dicectChange;
+    public IObserver _directChange;
     private UIAtlas simpleAtlas;
     private string simpleSpriteName;
     public bool isSameChinese;
@@ -18,8 +18,8 @@ public class DirectChange : MonoBehaviour, IObserver {
                 simpleSpriteName = sprite.spriteName;
                 simpleAtlas = sprite.atlas;
             }
-            _dicectChange = this;
-            LanguageChoice.observers.Add(_dicectChange);
+            _directChange = this;
+            LanguageChoice.observers.Add(_directChange);
         }
         this.SelectLanguage(PlayerPrefs.GetInt("languageIndex"));
     }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class PlayerDate : MonoBehaviour {
-    bool isReflshTime;
+    bool isRefreshTime;
 
     public static PlayerDate _instance;
 
@@ -20,7 +20,7 @@ public class PlayerDate : MonoBehaviour {
     };
 
     private static int energyCount = 20;
-    private static int remianTime = 180;
+    private static int remainTime = 180;
     private static int TotalFlowerCount = 0;
     public static int MAX_ENERGY_COUNT = 20;
     public static int dieCount = 0;
@@ -38,8 +38,8 @@ public class PlayerDate : MonoBehaviour {
     [HideInInspector]
     public UILabel consumeflowerLabel;
 
-    public bool isShowJinagshi_UI = true;
-    bool isUnlcok = false;
+    public bool isShowJiangshi_UI = true;
+    bool isUnlock = false;
     public static Payments pay = Payments.SDK;
     public static int PayMean = 1;
     private GameObject UIRoot;
@@ -97,13 +97,13 @@ public class PlayerDate : MonoBehaviour {
         if (!PlayerPrefs.HasKey("MemoryTime")) {
             SaveTime();
         }
-        if (!isReflshTime) {
+        if (!isRefreshTime) {
             RefreshCurrentTime();
-            isReflshTime = true;
+            isRefreshTime = true;
         }
         energyCount = PlayerPrefs.GetInt("EnergyCount");
         if (PlayerPrefs.HasKey("jiangshi") && PlayerPrefs.GetInt("jiangshi") == 1) {
-            isShowJinagshi_UI = false;
+            isShowJiangshi_UI = false;
         }
         if (!PlayerPrefs.HasKey("dieCount")) {
             PlayerPrefs.SetInt("dieCount",0);
@@ -124,7 +124,7 @@ public class PlayerDate : MonoBehaviour {
     }
 
     public int GetRemainTime {
-        get { return remianTime; }
+        get { return remainTime; }
     }
 
     public int GetTotalFlower {
@@ -174,11 +174,11 @@ public class PlayerDate : MonoBehaviour {
             timerCount += Time.unscaledDeltaTime;
             if (timerCount >= 1) {
                 timer -= timerCount;
-                remianTime = (int)timer;
-                if (remianTime <= 0) {
+                remainTime = (int)timer;
+                if (remainTime <= 0) {
                     PlusEnergy(1);
                     timer = 180;
-                    remianTime = (int)timer;
+                    remainTime = (int)timer;
                 }
                 timerCount = 0;
             }
@@ -324,14 +324,14 @@ public class PlayerDate : MonoBehaviour {
     }
 
     private void _This(GameObject button) {
-        if (TotalFlowerCount >= 5 + PlayerPrefs.GetInt("UnLockCount") * 2 && !isUnlcok) {
+        if (TotalFlowerCount >= 5 + PlayerPrefs.GetInt("UnLockCount") * 2 && !isUnlock) {
             ReduceFlowerCount(5 + PlayerPrefs.GetInt("UnLockCount") * 2);
             int k = PlayerPrefs.GetInt("UnLockCount");
 
             PlayerPrefs.SetInt("UnLockCount", k + 1);
             SecondUIController._instance.UpdateCheckPointShow();
             PaySuccess();
-            isUnlcok = true;
+            isUnlock = true;
             StartCoroutine(DelaySeconds.DelayToInvokeDo(() => {
 
                 SecondUIController._instance.ShowButton();
@@ -341,7 +341,7 @@ public class PlayerDate : MonoBehaviour {
             },0.7f));
 
             StartCoroutine(DelaySeconds.DelayToInvokeDo(() => {
-                isUnlcok = false;
+                isUnlock = false;
             }, 1.3f));
         }
         else

@@ -153,7 +153,7 @@ public class UIController : MonoBehaviour {
 
 		// The gift panel only auto-opens when returning to the menu; on a first visit ShowLoading
 		// opens it.
-		if(PlayerDate._instance.ShowGift()==0 && isPlayLoading ==true && PlayerDate._instance.isShowJinagshi_UI == true)
+		if(PlayerDate._instance.ShowGift()==0 && isPlayLoading ==true && PlayerDate._instance.isShowJiangshi_UI == true)
 		{
 			Jiangshi_UI();
 		}
@@ -471,7 +471,7 @@ public class UIController : MonoBehaviour {
 		{ 
 			PlayerDate._instance.MainAds_1();
 			CreateBG_music();
-			if(PlayerDate._instance.isShowJinagshi_UI == true)
+			if(PlayerDate._instance.isShowJiangshi_UI == true)
 			{
 				Jiangshi_UI();
 			}
