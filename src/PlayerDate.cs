@@ -165,7 +165,7 @@ public class PlayerDate : MonoBehaviour {
 
     public void PlusEnergy(int count) {
         energyCount += count;
-        energyCount = Mathf.Clamp(energyCount, 0, 20);
+        energyCount = Mathf.Clamp(energyCount, 0, MAX_ENERGY_COUNT);
         SaveTime();
     }
 
@@ -192,7 +192,7 @@ public class PlayerDate : MonoBehaviour {
             PlayerPrefs.SetString("MemoryTime", timeNow);
         }
 
-        if (energyCount < 20 && timer <= 0) {
+        if (energyCount < MAX_ENERGY_COUNT && timer <= 0) {
             PlayerPrefs.SetString("MemoryTime", timeNow);
         }
 
@@ -215,8 +215,8 @@ public class PlayerDate : MonoBehaviour {
             double ss = t2.TotalSeconds;
             int hg = (int)(ss / 180);
             energyCount += hg;
-            if (energyCount > 20) {
-                energyCount = 20;
+            if (energyCount > MAX_ENERGY_COUNT) {
+                energyCount = MAX_ENERGY_COUNT;
             }
             int k = (int)(ss % 180);
             t1 = TimeSpan.FromSeconds(180 - k);
@@ -417,7 +417,7 @@ public class PlayerDate : MonoBehaviour {
     }
 
     public void FiveFlower(GameObject button) {		
-        if (TotalFlowerCount >= 5 && energyCount < 20) {
+        if (TotalFlowerCount >= 5 && energyCount < MAX_ENERGY_COUNT) {
             ReduceFlowerCount(5);
             PlusEnergy(1);
             totalFlowerLabel.text = TotalFlowerCount + "";
@@ -428,7 +428,7 @@ public class PlayerDate : MonoBehaviour {
     }
 
     public void OneYuan(GameObject button) {
-        if (energyCount < 20) {
+        if (energyCount < MAX_ENERGY_COUNT) {
             ProductItem item = items[1];
             Action<string> action = (result) => {
                 if (Convert.ToInt32(result) > 0) { 
@@ -577,7 +577,7 @@ public class PlayerDate : MonoBehaviour {
         GameObject resObj = Resources.Load<GameObject>("payment");
         UIRoot = GameObject.FindGameObjectWithTag("UI_root");
         payment = NGUITools.AddChild(UIRoot, resObj);
-        PayButton pb = payment.GetComponent("PayButton") as PayButton;
+        PayButton pb = payment.GetComponent<PayButton>();
         pb.Init(item, action);
         GameObject close = payment.transform.GetChild(2).gameObject;
         UIEventListener.Get(close).onClick = Pay_Close;
@@ -630,12 +630,12 @@ public class PlayerDate : MonoBehaviour {
                 PaymentUI(item, payAction);
                 break;
             case Payments.SDK:
-                AndroidSDK._instance.Pay(2, 1, item.productId, payAction, item.produceType);
-                PayMean = 2;
+                AndroidSDK._instance.Pay(PAY_METHOD.SDK, 1, item.productId, payAction, item.produceType);
+                PayMean = PAY_METHOD.SDK;
                 break;
             case Payments.SMS:
-                AndroidSDK._instance.Pay(1, 1, item.productId, payAction, item.produceType);
-                PayMean = 1;
+                AndroidSDK._instance.Pay(PAY_METHOD.SMS, 1, item.productId, payAction, item.produceType);
+                PayMean = PAY_METHOD.SMS;
                 break;
         }
     }

@@ -371,7 +371,7 @@ public class Store : MonoBehaviour
     }
 
     public void PlusEnergy_1()  {
-        if (PlayerDate._instance.GetTotalFlower > 5 && PlayerDate._instance.GetEnergyCount < 20)  {
+        if (PlayerDate._instance.GetTotalFlower > 5 && PlayerDate._instance.GetEnergyCount < PlayerDate.MAX_ENERGY_COUNT)  {
             PlayerDate._instance.ReduceFlowerCount(5);
             PlayerDate._instance.PlusEnergy(1);
             PlayerDate._instance.PaySuccess();
@@ -382,7 +382,7 @@ public class Store : MonoBehaviour
     }
 
     public void PlusEnergy_All() {
-        if (PlayerDate._instance.GetEnergyCount < 20) {
+        if (PlayerDate._instance.GetEnergyCount < PlayerDate.MAX_ENERGY_COUNT) {
             ProductItem item = items[1];
             System.Action<string> payCallback = delegate (string result) {
                 if (System.Convert.ToInt32(result) > 0) {

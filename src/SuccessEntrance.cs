@@ -57,7 +57,7 @@ public class SuccessEntrance : MonoBehaviour
 
     void Update()
     {
-        fillAmount = (float)getFlower / (float)flower_count;
+        fillAmount = (float)getFlower / flower_count;
         ChangeStart();
     }
 
