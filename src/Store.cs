@@ -28,7 +28,7 @@ public class Store : MonoBehaviour
 
     private float shopTargetPosition;
 
-    private float[] pageArray = new float[3] { 0f, 0.5f, 1f };
+    private float[] pageArray = new float[] { 0f, 0.5f, 1f };
 
     public GameObject rightSlider;
 
@@ -84,9 +84,9 @@ public class Store : MonoBehaviour
 
     private bool isShopPageTwo = false;
 
-    private static float[] pageArray_Buy = new float[3] { 0f, 0.5f, 1f };
+    private static float[] pageArray_Buy = new float[] { 0f, 0.5f, 1f };
 
-    public static ProductItem[] items = new ProductItem[9]
+    public static ProductItem[] items = new ProductItem[]
     {
         new ProductItem(0, "玫瑰花20", 100, 0),
         new ProductItem(1, "补满体力", 100, 0),
@@ -188,7 +188,7 @@ public class Store : MonoBehaviour
         }
 
         isShop = false;
-        pageArray = new float[2] { 0f, 0.5f };
+        pageArray = new float[] { 0f, 0.5f };
     }
 
     public void OnStoreClick() {
@@ -582,19 +582,19 @@ public class Store : MonoBehaviour
             }
             LimitnessEnergy.SetActive(true);
             buys[2].transform.localPosition = new Vector2(5f, 8f);
-            pageArray_Buy = new float[2] { 0f, 0.5f };
+            pageArray_Buy = new float[] { 0f, 0.5f };
             buys[1].SetActive(false);
             pageArray = pageArray_Buy;
             isShopPageTwo = true;
         }
         else if (!PlayerDate._instance.isShowAD) {
-            pageArray_Buy = new float[2] { 0f, 0.5f };
+            pageArray_Buy = new float[] { 0f, 0.5f };
             pageArray = pageArray_Buy;
             isShopPageTwo = true;
             buys[2].SetActive(false);
         }
         else {
-            pageArray_Buy = new float[3] { 0f, 0.5f, 1f };
+            pageArray_Buy = new float[] { 0f, 0.5f, 1f };
             pageArray = pageArray_Buy;
             isShopPageTwo = false;
         }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs that go through the host and its services, and the answers they rest on.</summary>
+/// <summary>What goes through the host and its services, and the answers it rests on.</summary>
 public class HostTests : Play
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Level select's jobs (scene 1).</summary>
+/// <summary>Level select (scene 1).</summary>
 public class LevelSelectTests : Play
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>A level's jobs (scenes 2..51).</summary>
+/// <summary>A level (scenes 2..51).</summary>
 public class LevelTests : Play
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The menu's jobs (scene 0).</summary>
+/// <summary>The menu (scene 0).</summary>
 public class MenuTests : Play
 {
     [Fact]

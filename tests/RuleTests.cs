@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules and branches the jobs rest on.</summary>
+/// <summary>The game's rules and branches.</summary>
 public class RuleTests : Play
 {
     [Fact]
