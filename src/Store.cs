@@ -1,5 +1,3 @@
-using AndroidPlus;
-using AndroidPlus.Model;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
