@@ -119,7 +119,7 @@ public class SecondUIController : MonoBehaviour {
 	}
 	void Start () {
         UpdateCheckPointShow();                //更新关卡界面显示
-        UpdateTotalStart();                    //更新总星星显示
+        UpdateTotalStar();                    //更新总星星显示
 
 		// Restores the page last shown; it defaults to 0 when never saved.
 		index=PlayerPrefs.GetInt("PageIndex");//控制是否显示两个滑动的图标
@@ -261,21 +261,21 @@ public class SecondUIController : MonoBehaviour {
             checkPoints[i].transform.GetChild(0).GetComponent<BoxCollider>().enabled = false;
         }
     }
-    void UpdateTotalStart()
+    void UpdateTotalStar()
     {
-        int start_number = 0;
+        int star_number = 0;
         // The total is counted from active star objects, so UpdateCheckPointShow must run first;
         // Start calls it first.
         for (int i = 0; i < TotalStart.Length; i++)
         {
             if (TotalStart[i].activeInHierarchy)
             {
-                start_number++;
+                star_number++;
             }
         }
-        start_label.text = start_number + "";
+        start_label.text = star_number + "";
         // Saved so other screens can read the star total without recounting.
-        PlayerPrefs.SetInt("totalStartCount", start_number);
+        PlayerPrefs.SetInt("totalStartCount", star_number);
     }
 
     /// <summary>

@@ -57,7 +57,7 @@ public class SuccessEntrance : MonoBehaviour
     void Update()
     {
         fillAmount = (float)getFlower / flower_count;
-        ChangeStart();
+        ChangeStar();
     }
 
     public void OnPauseClick()  {
@@ -184,7 +184,7 @@ public class SuccessEntrance : MonoBehaviour
             }
             else {
                 ChangeBtns();
-                AssessStart();
+                AssessStar();
                 LoadSuccessTween();
             }
             mask.SetActive(true);
@@ -208,7 +208,7 @@ public class SuccessEntrance : MonoBehaviour
         pause_button.enabled = true;
     }
 
-    private void ChangeStart() {
+    private void ChangeStar() {
         energy_bar.fillAmount = fillAmount;
         if (fillAmount > 0.32) {
             black_start1.SetActive(false);
@@ -242,7 +242,7 @@ public class SuccessEntrance : MonoBehaviour
         }
     }
 
-    private void AssessStart() {  //根据设置的flowercount 设置关卡分级
+    private void AssessStar() {  //根据设置的flowercount 设置关卡分级
         if (flower_count == 3) {
             assess = getFlower;
         }
@@ -260,10 +260,10 @@ public class SuccessEntrance : MonoBehaviour
                 assess = 3;
             }
         }
-        AdjustmentStart();
+        AdjustmentStar();
     }
 
-    private void AdjustmentStart()    //当分级提高后，使用分级逻辑
+    private void AdjustmentStar()    //当分级提高后，使用分级逻辑
     {
         int sceneNumber = currentSceneIndex;
 

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 public class SuccessUI : MonoBehaviour {
 	
-	private bool isShowStart;
-	private UISprite start ;
+	private bool isShowStar;
+	private UISprite star ;
 
 	/// <summary>
 	/// Indexed by the saved skinIndex; index 0 is the default head, which keeps the built-in child
@@ -16,7 +16,7 @@ public class SuccessUI : MonoBehaviour {
 
 		// Child order is fixed by the prefab: 0 is the time label, 1 the star sprite, 2 the
 		// default head.
-		start=transform.GetChild(1).GetComponent<UISprite>();
+		star=transform.GetChild(1).GetComponent<UISprite>();
 		//读取游戏时间
 		ShowGameTime();
 		if(PlayerPrefs.GetInt("skinIndex")>0)
@@ -31,7 +31,7 @@ public class SuccessUI : MonoBehaviour {
 
 	void Update()
 	{
-		ShowStart();
+		ShowStar();
 
 	}
 	#region 按钮事件
@@ -61,32 +61,32 @@ public class SuccessUI : MonoBehaviour {
 	}
 
 	
-	public void ShowStart()
+	public void ShowStar()
 	{
-		float showStartFloat=0;
+		float showStarFloat=0;
 		float fillAmountValue=SuccessEntrance._instance.fillAmount;
-		if(isShowStart)
+		if(isShowStar)
 		{
 			// A fill of exactly 0.32 or 0.62 matches no branch, so the target stays 0.
 			if(fillAmountValue<0.32)
 			{
-				showStartFloat=0;
+				showStarFloat=0;
 			}
 			else if(fillAmountValue>0.32&&fillAmountValue<0.62)
 			{
-				showStartFloat=0.33f;
+				showStarFloat=0.33f;
 			}
 			else if(fillAmountValue>0.62&&fillAmountValue<1)
 			{
-				showStartFloat=0.66f;
+				showStarFloat=0.66f;
 			}
 			else if(fillAmountValue==1)
 			{
-				showStartFloat=1;
+				showStarFloat=1;
 			}
 			// Eases 5% of the gap per frame, so the star fill keeps approaching its target and
 			// never lands on it exactly.
-			start.fillAmount=Mathf.Lerp(start.fillAmount,showStartFloat,0.05f);
+			star.fillAmount=Mathf.Lerp(star.fillAmount,showStarFloat,0.05f);
 		}
 	}
 
@@ -95,7 +95,7 @@ public class SuccessUI : MonoBehaviour {
 	/// </summary>
 	public void OnFinishTween()
 	{
-		isShowStart=true;
+		isShowStar=true;
 		if(SuccessEntrance._instance.assess>0)
 		{
 			AudioSource audio=GetComponent<AudioSource>();
