@@ -202,37 +202,36 @@ public class PlayerDate : MonoBehaviour {
 
     public void RefreshCurrentTime() {
         print("RefreshCurrentTime1 " + timer);
-        TimeSpan t1 = TimeSpan.FromSeconds(timer);
-        string strNow = PlayerPrefs.GetString("MemoryTime");
-        DateTime TimeBefore = Convert.ToDateTime(strNow);
+        TimeSpan timeLeft = TimeSpan.FromSeconds(timer);
+        string savedTime = PlayerPrefs.GetString("MemoryTime");
+        DateTime TimeBefore = Convert.ToDateTime(savedTime);
         DateTime TimeBefore180 = TimeBefore.AddSeconds(180);
         DateTime TimeNow = DateTime.Now;
 
         energyCount = PlayerPrefs.GetInt("EnergyCount");
 
         if (TimeNow > TimeBefore180) {
-            TimeSpan t2 = TimeNow - TimeBefore;
-            double ss = t2.TotalSeconds;
-            int hg = (int)(ss / 180);
-            energyCount += hg;
+            TimeSpan elapsed = TimeNow - TimeBefore;
+            double elapsedSeconds = elapsed.TotalSeconds;
+            int refills = (int)(elapsedSeconds / 180);
+            energyCount += refills;
             if (energyCount > MAX_ENERGY_COUNT) {
                 energyCount = MAX_ENERGY_COUNT;
             }
-            int k = (int)(ss % 180);
-            t1 = TimeSpan.FromSeconds(180 - k);
-            DateTime currenttime = TimeNow.AddSeconds(-k);
+            int secondsIntoRefill = (int)(elapsedSeconds % 180);
+            timeLeft = TimeSpan.FromSeconds(180 - secondsIntoRefill);
+            DateTime refillStart = TimeNow.AddSeconds(-secondsIntoRefill);
 
             PlayerPrefs.SetInt("EnergyCount", energyCount);
-            PlayerPrefs.SetString("MemoryTime", currenttime.ToString());
+            PlayerPrefs.SetString("MemoryTime", refillStart.ToString());
 
         } else if (TimeNow < TimeBefore180) {
-            TimeSpan ccc = (TimeBefore180 - TimeNow);
-            t1 = ccc;
+            timeLeft = TimeBefore180 - TimeNow;
         }
-        if (t1.TotalSeconds > 180) {
+        if (timeLeft.TotalSeconds > 180) {
             timer = 180;
         } else {
-            timer = (float)t1.TotalSeconds;
+            timer = (float)timeLeft.TotalSeconds;
         }
 
     }
@@ -257,8 +256,8 @@ public class PlayerDate : MonoBehaviour {
             consumeflowerLabel = reviveButton.transform.GetChild(0).GetComponent<UILabel>();
             GameObject oldPlayer = GO.transform.GetChild(3).gameObject;
             {//玩家默认头像
-                int a = PlayerPrefs.GetInt("skinIndex");
-                string pName = laowan_singles[a];
+                int skinIndex = PlayerPrefs.GetInt("skinIndex");
+                string pName = laowan_singles[skinIndex];
                 GameObject res = Resources.Load<GameObject>("skinFile/" + pName);
                 GameObject player = NGUITools.AddChild(GO, res);
                 player.transform.localPosition = new Vector3(-183, -79, 0);
@@ -511,8 +510,8 @@ public class PlayerDate : MonoBehaviour {
 
     public void ShowLove(GameObject parent) {
         GameObject res = Resources.Load("love") as GameObject;
-        GameObject Flower = NGUITools.AddChild(parent, res);
-        Flower.transform.localPosition = new Vector3(42, -29, 0);
+        GameObject love = NGUITools.AddChild(parent, res);
+        love.transform.localPosition = new Vector3(42, -29, 0);
     }
 
     public void PaySuccess() {

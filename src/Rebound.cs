@@ -11,15 +11,15 @@ public class Rebound : MonoBehaviour {
             Rigidbody2D rigidbodyReference = _other.GetComponent<Rigidbody2D>();
             rigidbodyReference.isKinematic = true;
 			if(_other.transform.position.x<transform.position.x){
-            float n1 = Random.Range(-1f, -0.2f);
-            float n2 = Random.Range(-0.7f, 0.7f);
+            float x = Random.Range(-1f, -0.2f);
+            float y = Random.Range(-0.7f, 0.7f);
             rigidbodyReference.isKinematic = false;
-            rigidbodyReference.AddForce(new Vector2(n1, n2) * 180);
+            rigidbodyReference.AddForce(new Vector2(x, y) * 180);
         }else{
-        	float n1 = Random.Range(0.2f, 1.00001f);
-            float n2 = Random.Range(-0.7f, 0.7f);
+        	float x = Random.Range(0.2f, 1.00001f);
+            float y = Random.Range(-0.7f, 0.7f);
             rigidbodyReference.isKinematic = false;
-            rigidbodyReference.AddForce(new Vector2(n1,n2) * 180);
+            rigidbodyReference.AddForce(new Vector2(x,y) * 180);
         }
     }
     }

@@ -170,8 +170,7 @@ public class SuccessEntrance : MonoBehaviour
         }
 
         if (PlayerPrefs.GetString("IsLimit") == "Yes") {
-            int a = currentSceneIndex + 1;
-            ShowLoading(a);
+            ShowLoading(currentSceneIndex + 1);
         }
         else {
             if (PlayerPrefs.GetInt("UnLockCount") == currentSceneIndex-1 && currentSceneIndex < 51){
